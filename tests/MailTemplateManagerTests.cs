@@ -58,7 +58,7 @@ namespace RALNEVAN.Campaign.Tests
 			Assert.True(File.Exists(Path.Combine(Templates, "New", "n2")));
 			Assert.Equal(2, tv.SelectedNode.Parent.Nodes.Count);
 			Assert.True(mtm.NewFolder(ref tv, " "));
-			Assert.Equal(3, Directory.GetFileSystemEntries(Templates).Length);
+			Assert.Equal(2, Directory.GetFileSystemEntries(Path.Combine(Templates, "New")).Length);
 
 			tv.SelectedNode = root.Nodes[1];
 			mtm.Delete(ref tv);
