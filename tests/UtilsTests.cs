@@ -32,6 +32,8 @@ namespace RALNEVAN.Campaign.Tests
 
 			string plain = Path.GetTempFileName(), cipher = Path.GetTempFileName(), back = Path.GetTempFileName();
 			File.WriteAllText(plain, new string('z', 10000));
+			File.WriteAllText(cipher, new string('y', 20000));
+			File.WriteAllText(back, new string('y', 20000));
 			rd.Encrypt(plain, cipher, "pw");
 			rd.Decrypt(cipher, back, "pw");
 			Assert.NotEqual(File.ReadAllBytes(plain), File.ReadAllBytes(cipher));

@@ -191,7 +191,7 @@ namespace Utils
 				FileStream fin = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
 
 				//open the output file's stream using passed physical path of destination file
-				FileStream fout = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+				FileStream fout = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
 				//intitate deriveBytes class to get key and IV
 				PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] {0x00, 0x01, 
@@ -329,7 +329,7 @@ namespace Utils
 
 				//FileStream filenames are  self explanatary
 				FileStream fin = new FileStream(fileIn, FileMode.Open, FileAccess.Read);
-				FileStream fout = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);
+				FileStream fout = new FileStream(fileOut, FileMode.Create, FileAccess.Write);
 
 				//Get the key and IV
 				PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, new byte[] {0x00, 0x01, 
