@@ -37,6 +37,8 @@ namespace RALNEVAN.Campaign.Tests
 		{
 			Directory.CreateDirectory(Path.Combine(Templates, "A", "B"));
 			File.WriteAllText(Path.Combine(Templates, "A", "B", "t1"), "");
+			Directory.CreateDirectory(Path.Combine(Templates, "A", "C"));
+			File.WriteAllText(Path.Combine(Templates, "A", "C", "t1"), "");
 			File.WriteAllText(Path.Combine(Templates, "t0"), "");
 			MailTemplateManager mtm = new MailTemplateManager(BasePath);
 			TreeView tv = Filled(mtm);
@@ -76,7 +78,7 @@ namespace RALNEVAN.Campaign.Tests
 			string body = "<html>\r\n<b>Tom & Jerry</b>\n</html>";
 			MailTemplateManager mtm = new MailTemplateManager(BasePath);
 			TreeView tv = Filled(mtm);
-			mtm.NewFolder(ref tv, "F");
+			mtm.NewFolder(ref tv, "F,G");
 			Assert.True(mtm.SaveTemplateAs(ref tv, "T", "", "me@example.org", "a@example.org;b@example.org", "Hi", "html", body, "a.txt", "SQL", "Server=db"));
 
 			mtm = new MailTemplateManager(BasePath);
@@ -86,7 +88,7 @@ namespace RALNEVAN.Campaign.Tests
 			TemplateManager tm = mtm.OpenTemplate(ref tv);
 			Assert.Equal(new[] { "me@example.org", "a@example.org;b@example.org", "Hi", "html", body, "a.txt", "SQL", "Server=db" },
 				new[] { tm.FromAddress, tm.ToAddress, tm.Subject, tm.BodyType, tm.Body, tm.Attachments, tm.DBType, tm.DBInfo });
-			Assert.Equal(Path.Combine("F", "T"), mtm.GetCurrentFilePath().Replace('\\', '/').Trim('/'));
+			Assert.Equal(Path.Combine("F,G", "T"), mtm.GetCurrentFilePath().Replace('\\', '/').Trim('/'));
 
 			Assert.True(mtm.SaveTemplate("", "you@example.org", "c@example.org", "Bye", "text", "plain", "", "", ""));
 			tm = mtm.OpenTemplate(ref tv);

@@ -67,7 +67,7 @@ namespace RALNEVAN.Campaign.Library
 		public TemplateManager OpenTemplate(ref TreeView tview)
 		{
 			string tag = tview.SelectedNode.Tag.ToString();
-			string [] tagparts = tag.Split(TagSeparator);
+			string [] tagparts = tag.Split(new char[] {TagSeparator}, 2);
 			if (tagparts[0] == FileTag)
 			{
 				OpenedTemplate = tagparts[1];
@@ -128,14 +128,14 @@ namespace RALNEVAN.Campaign.Library
 		public string ReturnFileName(ref TreeView tview, string fname, ref TreeNode tnParent)
 		{
 			string tag = tview.SelectedNode.Tag.ToString();
-			string [] tagparts = tag.Split(TagSeparator);
+			string [] tagparts = tag.Split(new char[] {TagSeparator}, 2);
 			string fullpath;
 
 			if (tagparts[0] == FileTag)
 			{
 				tnParent = tview.SelectedNode.Parent;
 				string bagparent = tview.SelectedNode.Parent.Tag.ToString();
-				fullpath = bagparent.Split(TagSeparator)[1]
+				fullpath = bagparent.Split(new char[] {TagSeparator}, 2)[1]
 					+ "\\" + fname;
 			}
 			else
@@ -227,7 +227,7 @@ namespace RALNEVAN.Campaign.Library
 			string tag = tnode.Tag.ToString();
 			if (tag.Split(TagSeparator)[0] == DirTag)
 			{
-				foreach (TreeNode tn in tnode.Nodes)
+				foreach (TreeNode tn in new ArrayList(tnode.Nodes))
 				{
 					if (tn != null)
 					{
@@ -241,13 +241,13 @@ namespace RALNEVAN.Campaign.Library
 				tns.Clear();
 				if (tnode.Parent != null)
 				{
-					Directory.Delete(tnode.Tag.ToString().Split(TagSeparator)[1]);
+					Directory.Delete(tnode.Tag.ToString().Split(new char[] {TagSeparator}, 2)[1]);
 					tnode.Remove();
 				}
 			}
 			else
 			{
-				File.Delete(tnode.Tag.ToString().Split(TagSeparator)[1]);
+				File.Delete(tnode.Tag.ToString().Split(new char[] {TagSeparator}, 2)[1]);
 				tns.Add(tnode);
 			}
 		}
