@@ -30,7 +30,7 @@ namespace RALNEVAN.Campaign.Tests
 			string attachment = Path.GetTempFileName();
 			File.WriteAllText(attachment, "attached text");
 
-			Assert.True(MailManager.SendToAll("me@example.org", "a@example.org;b@example.org,c@example.org", "Hello", "html", "<b>Hi</b>", attachment));
+			Assert.True(MailManager.SendToAll("me@example.org", "a@example.org;b@example.org,,c@example.org;", "Hello", "html", "<b>Hi</b>", attachment));
 			Assert.True(MailManager.SendToAll("me@example.org", "d@example.org", "Plain", "text", "Hi", ""));
 
 			Assert.Equal(4, Server.Messages.Count);
@@ -74,6 +74,7 @@ namespace RALNEVAN.Campaign.Tests
 			Utils.Log.Application.ClearLog();
 
 			Assert.False(MailManager.SendEmail("me@example.org", "a@example.org", "Hello", "text", "Hi", ""));
+			Assert.False(MailManager.SendEmail("me@example.org", "a@example.org", "Hello", "text", "Hi", "missing.txt"));
 			Assert.Contains("User Message: Mail Send Error", File.ReadAllText(Path.Combine(Directory.GetCurrentDirectory(), "Log", "AppEx.log")));
 		}
 	}

@@ -15,7 +15,7 @@ namespace RALNEVAN.Campaign.Library
 		/// <returns>True if message sent successfully else false.</returns>
 		public static bool SendToAll(string fromAddress, string toAddress, string subject, string bodytype, string body, string attachments)
 		{
-			string []strAddress = toAddress.Split(';',',');
+			string []strAddress = toAddress.Split(new char[] {';',','}, StringSplitOptions.RemoveEmptyEntries);
 			foreach (string str in strAddress)
 			{
 				if (SendEmail(fromAddress, str, subject, bodytype, body, attachments) == false)
@@ -68,25 +68,25 @@ namespace RALNEVAN.Campaign.Library
 			oMailMessage.Subject = sub;
 			oMailMessage.Body = body;
 
-			if (attachments.Trim().Length > 0)
-			{
-				strAttachments = attachments.Split(';');
-				foreach (string f in strAttachments)
-				{
-					oMailMessage.Attachments.Add(new MailAttachment(f));
-				}
-			}
-
-			RALNEVANRegistry ralnevanReg = new RALNEVANRegistry();
-
-			oMailMessage.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpauthenticate","1");
-			oMailMessage.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendusername",ralnevanReg.SMTPUser);
-			oMailMessage.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendpassword",ralnevanReg.SMTPPassword);   
-
-			// Specify SMTP server parameter to gateway email through
-			SmtpMail.SmtpServer = ralnevanReg.SMTPServer;
 			try
 			{
+				if (attachments.Trim().Length > 0)
+				{
+					strAttachments = attachments.Split(';');
+					foreach (string f in strAttachments)
+					{
+						oMailMessage.Attachments.Add(new MailAttachment(f));
+					}
+				}
+
+				RALNEVANRegistry ralnevanReg = new RALNEVANRegistry();
+
+				oMailMessage.Fields.Add("http://schemas.microsoft.com/cdo/configuration/smtpauthenticate","1");
+				oMailMessage.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendusername",ralnevanReg.SMTPUser);
+				oMailMessage.Fields.Add("http://schemas.microsoft.com/cdo/configuration/sendpassword",ralnevanReg.SMTPPassword);   
+
+				// Specify SMTP server parameter to gateway email through
+				SmtpMail.SmtpServer = ralnevanReg.SMTPServer;
 				SmtpMail.Send(oMailMessage);
 				return true;
 
