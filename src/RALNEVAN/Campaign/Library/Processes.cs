@@ -19,7 +19,11 @@ namespace RALNEVAN.Campaign.Library
 			//More than one process with the same name means another instance is running
 			if( processes.Length > 1 ) 
 			{
-				return processes[0];
+				foreach (Process process in processes)
+				{
+					if (process.Id != current.Id)
+						return process;
+				}
 			}
 			return null;
 		}
