@@ -134,8 +134,8 @@ namespace RALNEVAN.Campaign.Library
 			if (tagparts[0] == FileTag)
 			{
 				tnParent = tview.SelectedNode.Parent;
-				string bagparent = tview.SelectedNode.Parent.Tag.ToString();
-				fullpath = bagparent.Split(new char[] {TagSeparator}, 2)[1]
+				string parentTag = tview.SelectedNode.Parent.Tag.ToString();
+				fullpath = parentTag.Split(new char[] {TagSeparator}, 2)[1]
 					+ "\\" + fname;
 			}
 			else
